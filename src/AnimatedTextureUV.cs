@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class AnimatedTextureUV : MonoBehaviour
+{
+
+	public int rowNumber;
+	public int colNumber;
+	public int colCount = 4;
+	public int rowCount = 4;
+	public int totalCells = 4;
+	public int fps = 10;
+
+	private Vector2 offset;
+
+	void Update()
+	{
+		SetSpriteAnimation(colCount, rowCount, rowNumber, colNumber, totalCells, fps);
+	}
+	void SetSpriteAnimation(int colCount, int rowCount, int rowNumber, int colNumber, int totalCells, int fps)
+	{
+		int index = (int)(Time.time * fps);
+		index = index % totalCells;
+		float sizeX = 1.0f / colCount;
+		float sizeY = 1.0f / rowCount;
+		Vector2 t2 = new Vector2(sizeX, sizeY);
+
+        var u = index % colCount;
+		var v = index / colCount;
+
+		float offsetX = (u + colNumber) * t2.x;
+		float offsetY = (1.0f - t2.y) - (v + rowNumber) * t2.y;
+		Vector2 offset = new Vector2(offsetX, offsetY);
+
+        GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
+        GetComponent<Renderer>().material.SetTextureScale("_MainTex", t2);
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DPS : MonoBehaviour {
+
+	public int Color;
+	public GameObject dpsO;
+	public RCC_CarControllerV3 rcc;
+	public Material matcar;
+	public Texture dpstex;
+	public Texture tex;
+	public SkriptCar sk;
+	public TextMesh text;
+	// Use this for initialization
+		void Start () {
+			if (sk.Color == 4) 
+			{
+				matcar.SetTexture ("_MainTex", dpstex);
+				text.color = new Color (255, 0, 0);
+				dpsO.gameObject.active = true;
+				for (int i = 0; i < transform.childCount; i++)
+				{
+					gameObject.transform.GetChild (i).gameObject.layer = 9;
+					gameObject.transform.GetChild (i).gameObject.tag = "ismine";
+				} 
+			} else {
+				dpsO.gameObject.active = false;
+				matcar.SetTexture ("_MainTex", tex);
+			}
+		}
+}

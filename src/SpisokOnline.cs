@@ -1,0 +1,67 @@
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the room name, ping and player count every 3 seconds, and rebuilds the player list through
+/// an RPC.
+/// </summary>
+public class SpisokOnline : MonoBehaviour
+{
+    public Text m_Text;
+    public RCC_PhotonManager NM;
+    public Text pingT, maxplayer, roomname;
+    public float Timer = 3;
+
+    public GameObject sampleButton;
+    public RectTransform contentPanel;
+
+    void Start()
+    {
+        // The RPC is sent AllBuffered, so players who join later also receive it. Since it is sent
+        // again every 3 seconds, the buffer keeps growing.
+        GetComponent<PhotonView>().RPC("updateName", PhotonTargets.AllBuffered, PhotonNetwork.playerName);
+        Debug.Log(PhotonNetwork.countOfPlayersOnMaster);
+    }
+    /// <summary>
+    /// Setting the timer to 0 makes the next frame refresh at once.
+    /// </summary>
+    public void ON()
+    {
+        Timer = 0;
+    }
+
+    void Update()
+    {
+        Timer -= Time.deltaTime;
+
+
+       if (Timer <= 0)
+        {
+            // This fails when no room has been joined, because PhotonNetwork.room is then null.
+            roomname.text = PhotonNetwork.room.name;
+            pingT.text = ("Ping: ") + PhotonNetwork.GetPing();
+            maxplayer.text = ("Players: ") + PhotonNetwork.playerList.Length.ToString() + ("/") + PhotonNetwork.room.maxPlayers.ToString();
+
+            GetComponent<PhotonView>().RPC("updateName", PhotonTargets.AllBuffered, PhotonNetwork.playerName);
+            Debug.Log(PhotonNetwork.countOfPlayersOnMaster);
+            Timer = 3;
+        }
+    }
+
+    [PunRPC]
+    public void updateName(string name)
+    {
+
+        StringBuilder m_StringBuilder = new StringBuilder();
+      
+        foreach (PhotonPlayer player in PhotonNetwork.playerList)
+        {
+            m_StringBuilder.Append(player.ID + " " + player.name + "\n");
+            
+        }
+        m_Text.text = m_StringBuilder.ToString();
+
+    }
+
+}
