@@ -1,0 +1,76 @@
+// Stand-in for the engine's UI and event system (UnityEngine.UI, UnityEngine.Events): the widgets
+// keep their values, and their events call the listeners that the scene or the scripts add.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public class UnityEventBase { }
+
+	public class UnityEvent : UnityEventBase
+	{
+		readonly List<Action> listeners = new List<Action>();
+		public void AddListener(Action call) => listeners.Add(call);
+		public void Invoke() { foreach (var call in listeners.ToArray()) call(); }
+	}
+
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		readonly List<Action<T0>> listeners = new List<Action<T0>>();
+		public void AddListener(Action<T0> call) => listeners.Add(call);
+		public void Invoke(T0 arg) { foreach (var call in listeners.ToArray()) call(arg); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.Events;
+
+	public class Text : MonoBehaviour
+	{
+		public string text = "";
+	}
+
+	public class Button : MonoBehaviour
+	{
+		public UnityEvent onClick = new UnityEvent();
+	}
+
+	/// <summary>onValueChanged runs when the text changes.</summary>
+	public class InputField : MonoBehaviour
+	{
+		string value = "";
+		public UnityEvent<string> onValueChanged = new UnityEvent<string>();
+
+		public string text
+		{
+			get => value;
+			set
+			{
+				if (this.value == value)
+					return;
+				this.value = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+	}
+
+	/// <summary>onValueChanged runs when the value changes.</summary>
+	public class Slider : MonoBehaviour
+	{
+		float number;
+		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+
+		public float value
+		{
+			get => number;
+			set
+			{
+				if (number == value)
+					return;
+				number = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+	}
+}
