@@ -5,20 +5,34 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public class UnityEventBase { }
+	public class UnityEventBase
+	{
+		/// <summary>A listener's exception is logged and the others still run, as in the engine.</summary>
+		protected static void Run(Action call)
+		{
+			try
+			{
+				call();
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+		}
+	}
 
 	public class UnityEvent : UnityEventBase
 	{
 		readonly List<Action> listeners = new List<Action>();
 		public void AddListener(Action call) => listeners.Add(call);
-		public void Invoke() { foreach (var call in listeners.ToArray()) call(); }
+		public void Invoke() { foreach (var call in listeners.ToArray()) Run(call); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		readonly List<Action<T0>> listeners = new List<Action<T0>>();
 		public void AddListener(Action<T0> call) => listeners.Add(call);
-		public void Invoke(T0 arg) { foreach (var call in listeners.ToArray()) call(arg); }
+		public void Invoke(T0 arg) { foreach (var call in listeners.ToArray()) Run(() => call(arg)); }
 	}
 }
 

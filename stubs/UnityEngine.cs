@@ -237,7 +237,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	/// <summary>The engine's frame loop: 60 frames a game second, FixedUpdate every 0.02 s.</summary>
+	/// <summary>The engine's frame loop: 60 frames a game second, FixedUpdate every 0.02 s from time 0.</summary>
 	public static class EngineLoop
 	{
 		public const double FrameTime = 1.0 / 60, FixedStep = 0.02;
@@ -266,18 +266,16 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			time += FrameTime;
-			Time.deltaTime = (float)FrameTime;
 			foreach (var component in Live())
 				if (!component.started && component.born < frameCount && On(component) && component.gameObject.activeInHierarchy)
 				{
 					component.started = true;
 					Send(component, "Start");
 				}
-			while (fixedTime + FixedStep <= time + 1e-9)
+			while (fixedTime <= time + 1e-9)
 			{
-				fixedTime += FixedStep;
 				Call("FixedUpdate");
+				fixedTime += FixedStep;
 			}
 			Call("Update");
 			foreach (var r in routines.Where(r => r.due <= time + 1e-9).ToList())
@@ -291,6 +289,7 @@ namespace UnityEngine
 				doomed.Remove(d);
 				Object.Destroy(d.gameObject);
 			}
+			time += FrameTime;
 		}
 
 		static void Call(string message)
@@ -384,7 +383,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time => (float)EngineLoop.time;
-		public static float deltaTime;
+		public static float deltaTime => (float)EngineLoop.FrameTime;
 	}
 
 	public static class Debug
@@ -507,6 +506,14 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	/// <summary>The scripts name this namespace but call nothing in it; there is one scene.</summary>
-	public static class SceneManager { }
+	/// <summary>There is one scene: every top object.</summary>
+	public struct Scene
+	{
+		public GameObject[] GetRootGameObjects() => EngineLoop.roots.ToArray();
+	}
+
+	public static class SceneManager
+	{
+		public static Scene GetActiveScene() => new Scene();
+	}
 }
