@@ -71,7 +71,9 @@ public static class GameScene
 		var menu = Add<RCC_PhotonManager>("Menu", m => m.roomPrefab = entry);
 		Add<RoomList>("RoomList", r => r.menu = menu);
 		Add<pogoda>("MAIN");
-		Add<FiltrChat>("NameFilter", f => f.filtrName = true).message.onValueChanged.AddListener(name => PhotonNetwork.playerName = name);
+		var nameFilter = Add<FiltrChat>("NameFilter", f => f.filtrName = true);
+		nameFilter.message.textComponent = nameFilter.texto;
+		nameFilter.message.onValueChanged.AddListener(name => PhotonNetwork.playerName = name);
 		Add<RoomScene>("Network");
 
 		foreach (var top in SceneManager.GetActiveScene().GetRootGameObjects())
@@ -84,11 +86,14 @@ public static class GameScene
 	{
 		var chat = Add<InRoomChat>("Room/InRoomChat", c => c.GetComponent<PhotonView>().viewID = 1);
 		chat.textob.SetActive(false);
-		Add<FiltrChat>("Room/FiltrChat", f => f.filtrChat = true).message.onValueChanged.AddListener(chat.SetText);
+		var chatFilter = Add<FiltrChat>("Room/FiltrChat", f => f.filtrChat = true);
+		chatFilter.message.textComponent = chatFilter.texto;
+		chatFilter.message.onValueChanged.AddListener(chat.SetText);
 		Add<SpisokOnline>("Room/SpisokOnline", s =>
 		{
 			s.gameObject.AddComponent<PhotonView>().viewID = 2;
 			s.NM = Get("Menu").GetComponent<RCC_PhotonManager>();
+			s.Timer = 0;
 		});
 		Add<VoiceDown>("Room/VoiceDown", v =>
 		{

@@ -50,10 +50,11 @@ namespace UnityEngine.UI
 		public UnityEvent onClick = new UnityEvent();
 	}
 
-	/// <summary>onValueChanged runs when the text changes.</summary>
+	/// <summary>When the text changes, textComponent shows it and onValueChanged runs.</summary>
 	public class InputField : MonoBehaviour
 	{
 		string value = "";
+		public Text textComponent;
 		public UnityEvent<string> onValueChanged = new UnityEvent<string>();
 
 		public string text
@@ -64,6 +65,8 @@ namespace UnityEngine.UI
 				if (this.value == value)
 					return;
 				this.value = value;
+				if (textComponent != null)
+					textComponent.text = value;
 				onValueChanged.Invoke(value);
 			}
 		}

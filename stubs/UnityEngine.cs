@@ -13,7 +13,20 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
+
+		/// <summary>A component's name is its game object's.</summary>
+		public string name
+		{
+			get => this is Component component ? component.gameObject.name : objectName;
+			set
+			{
+				if (this is Component component)
+					component.gameObject.name = value;
+				else
+					objectName = value;
+			}
+		}
 
 		public override string ToString() => name;
 
