@@ -40,7 +40,8 @@ namespace UnityEngine
 			var source = original as GameObject ?? ((Component)original).gameObject;
 			var copy = Copy(source, null, map);
 			copy.name += "(Clone)";
-			foreach (var component in map.Values.OfType<Component>())
+			var components = copy.Tree().SelectMany(g => g.components).ToList();
+			foreach (var component in components)
 				for (var type = component.GetType(); type != null; type = type.BaseType)
 					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
@@ -50,7 +51,7 @@ namespace UnityEngine
 						else if (value is Events.UnityEventBase || value is IList && !(value is Array))
 							field.SetValue(component, Activator.CreateInstance(value.GetType(), value is IList ? new[] { value } : null));
 					}
-			foreach (var component in copy.Tree().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList())
+			foreach (var component in components.Where(c => c.gameObject.activeInHierarchy))
 				EngineLoop.Awaken(component);
 			return (Object)map[original];
 		}

@@ -105,18 +105,19 @@ public class JobTests : StartTest
 	[Fact]
 	public void GarageDoorsOpenForTheirCars()
 	{
+		void Panels(bool garage, bool offline)
+		{
+			Assert.Equal(garage, On("EnterGarage/panel"));
+			Assert.Equal(offline, On("EnterGarageOffline/panel"));
+		}
 		Start("enter EnterGarage Bot", "enter EnterGarageOffline Taxi");
-		Assert.False(On("EnterGarage/panel"));
-		Assert.False(On("EnterGarageOffline/panel"));
+		Panels(false, false);
 		Do("enter EnterGarage Car", "enter EnterGarageOffline Bot");
-		Assert.True(On("EnterGarage/panel"));
-		Assert.True(On("EnterGarageOffline/panel"));
+		Panels(true, true);
 		Do("exit EnterGarage Bot", "exit EnterGarageOffline Taxi");
-		Assert.True(On("EnterGarage/panel"));
-		Assert.True(On("EnterGarageOffline/panel"));
+		Panels(true, true);
 		Do("exit EnterGarage Car", "exit EnterGarageOffline Bot");
-		Assert.False(On("EnterGarage/panel"));
-		Assert.False(On("EnterGarageOffline/panel"));
+		Panels(false, false);
 	}
 
 	[Fact]
