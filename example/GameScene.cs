@@ -71,9 +71,7 @@ public static class GameScene
 		var menu = Add<RCC_PhotonManager>("Menu", m => m.roomPrefab = entry);
 		Add<RoomList>("RoomList", r => r.menu = menu);
 		Add<pogoda>("MAIN");
-		var nameFilter = Add<FiltrChat>("NameFilter", f => f.filtrName = true);
-		nameFilter.message.textComponent = nameFilter.texto;
-		nameFilter.message.onValueChanged.AddListener(name => PhotonNetwork.playerName = name);
+		Filter("NameFilter", f => f.filtrName = true).onValueChanged.AddListener(name => PhotonNetwork.playerName = name);
 		Add<RoomScene>("Network");
 
 		foreach (var top in SceneManager.GetActiveScene().GetRootGameObjects())
@@ -86,9 +84,7 @@ public static class GameScene
 	{
 		var chat = Add<InRoomChat>("Room/InRoomChat", c => c.GetComponent<PhotonView>().viewID = 1);
 		chat.textob.SetActive(false);
-		var chatFilter = Add<FiltrChat>("Room/FiltrChat", f => f.filtrChat = true);
-		chatFilter.message.textComponent = chatFilter.texto;
-		chatFilter.message.onValueChanged.AddListener(chat.SetText);
+		Filter("Room/FiltrChat", f => f.filtrChat = true).onValueChanged.AddListener(chat.SetText);
 		Add<SpisokOnline>("Room/SpisokOnline", s =>
 		{
 			s.gameObject.AddComponent<PhotonView>().viewID = 2;
@@ -102,6 +98,14 @@ public static class GameScene
 			v.sampleButton = Get("Prefabs/VoiceName");
 		});
 		Get("Room").SetActive(true);
+	}
+
+	/// <summary>A word filter whose input field the player types into; texto shows the field's text.</summary>
+	static InputField Filter(string path, Action<FiltrChat> setup)
+	{
+		var filter = Add(path, setup);
+		filter.message.textComponent = filter.texto;
+		return filter.message;
 	}
 
 	/// <summary>Adds the script to the object at path; each of its object fields that setup leaves

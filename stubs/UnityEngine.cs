@@ -315,7 +315,7 @@ namespace UnityEngine
 
 		static bool On(Component component) => !(component is Behaviour behaviour) || behaviour.enabled;
 
-		static List<Component> Live() => All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+		static Component[] Live() => Object.FindObjectsOfType<Component>();
 
 		internal static IEnumerable<GameObject> All() => roots.ToList().SelectMany(g => g.Tree());
 
