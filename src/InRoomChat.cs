@@ -80,9 +80,9 @@ public class InRoomChat : Photon.MonoBehaviour
     }
 
     [PunRPC]
-    void SetKick (string kick)
+    void SetKick (string kick, PhotonMessageInfo mi)
     {
-        if (kick == PhotonNetwork.player.ID.ToString())
+        if (kick == PhotonNetwork.player.ID.ToString() && mi.sender.IsMasterClient)
         {
             this.photonView.RPC("ChatAdmin", PhotonTargets.All, "был кикнут администратором");
             GetNak = true;
@@ -90,9 +90,9 @@ public class InRoomChat : Photon.MonoBehaviour
     }
 
     [PunRPC]
-    void SetBan (string ban)
+    void SetBan (string ban, PhotonMessageInfo mi)
     {
-        if (ban == PhotonNetwork.player.ID.ToString())
+        if (ban == PhotonNetwork.player.ID.ToString() && mi.sender.IsMasterClient)
         {
             this.photonView.RPC("ChatAdmin", PhotonTargets.All, "был забанен администратором");
             PlayerPrefs.SetInt ("banint", 1);

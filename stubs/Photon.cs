@@ -17,6 +17,8 @@ public class PhotonPlayer
 	public int ID;
 	public string NickName;
 	public string name => NickName;
+	/// <summary>The room's master client is its player who has been in it longest.</summary>
+	public bool IsMasterClient => PhotonNetwork.room != null && PhotonNetwork.room.players[0] == this;
 
 	public PhotonPlayer(int id, string nickName)
 	{

@@ -82,9 +82,13 @@ public class NetworkTests : StartTest
 	[Theory]
 	[InlineData("Kick", "был кикнут администратором", 0)]
 	[InlineData("Ban", "был забанен администратором", 1)]
-	public void KickAndBanDisconnectOnlyThePlayerOfThatId(string method, string line, int banint)
+	public void KickAndBanFromTheMasterClientDisconnectOnlyThePlayerOfThatId(string method, string line, int banint)
 	{
 		Join();
+		Do("set Room/InRoomChat/panelkick text 3", "call Room/InRoomChat " + method, "wait 3");
+		Assert.Equal("", ChatText);
+		Assert.Equal(0, PlayerPrefs.GetInt("banint"));
+		PhotonNetwork.room.players.RemoveAll(player => player != PhotonNetwork.player);
 		Do("set Room/InRoomChat/panelkick text 2", "call Room/InRoomChat " + method, "wait 3");
 		Assert.Equal("", ChatText);
 		Assert.NotNull(PhotonNetwork.room);
@@ -96,7 +100,7 @@ public class NetworkTests : StartTest
 		Do("wait 0.2");
 		Assert.Null(PhotonNetwork.room);
 		Assert.Null(GameScene.Get("Room"));
-		Assert.DoesNotContain(PhotonNetwork.rooms.Find(room => room.name == "Lobby").players, player => player.NickName == "IVAN");
+		Assert.DoesNotContain(PhotonNetwork.rooms, room => room.players.Contains(PhotonNetwork.player));
 	}
 
 	[Fact]
