@@ -385,18 +385,10 @@ public class SelectCarJob : MonoBehaviour
         if (ObscuredPrefs.GetInt("car7") == 1)
         {
             but7.gameObject.active = false;
-            // Owning car 7 or car 8 reports the all-cars achievement, and it is reported again on
-            // every call while that car stays owned.
-            Social.ReportProgress(AchievementAllCars, 100.0, (bool success) => {
-
-            });
         }
         if (ObscuredPrefs.GetInt("car8") == 1)
         {
             but8.gameObject.active = false;
-            Social.ReportProgress(AchievementAllCars, 100.0, (bool success) => {
-
-            });
         }
         if (ObscuredPrefs.GetInt("car9") == 1)
         {
@@ -418,6 +410,19 @@ public class SelectCarJob : MonoBehaviour
         if (ObscuredPrefs.GetInt("car13") == 1)
         {
             but13.gameObject.active = false;
+        }
+        // Owning every car reports the all-cars achievement, and it is reported again on every
+        // call while they stay owned.
+        bool allCars = true;
+        for (int i = 1; i <= 13; i++)
+        {
+            allCars = allCars && ObscuredPrefs.GetInt("car" + i) == 1;
+        }
+        if (allCars)
+        {
+            Social.ReportProgress(AchievementAllCars, 100.0, (bool success) => {
+
+            });
         }
     }
 }

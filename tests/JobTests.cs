@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -28,6 +30,28 @@ public class JobTests : StartTest
 		Assert.Equal(0, PlayerPrefs.GetInt("car1"));
 		Assert.Equal(999, PlayerPrefs.GetInt("valuta"));
 		Assert.True(On("Shop/but1"));
+	}
+
+	[Fact]
+	public void ShopReportsTheAllCarsAchievementOnlyWhenEveryCarIsOwned()
+	{
+		var error = Console.Error;
+		var log = new StringWriter();
+		Console.SetError(log);
+		try
+		{
+			PlayerPrefs.SetInt("valuta", 7000);
+			Start("call Shop car7buy", "wait 0.1");
+			Assert.DoesNotContain("ACHIEVEMENT_ID_ALL_CARS", log.ToString());
+			for (var i = 1; i <= 13; i++)
+				PlayerPrefs.SetInt("car" + i, 1);
+			Do("wait 0.1");
+			Assert.Contains("ACHIEVEMENT_ID_ALL_CARS", log.ToString());
+		}
+		finally
+		{
+			Console.SetError(error);
+		}
 	}
 
 	[Theory]
