@@ -18,8 +18,8 @@ public class SpisokOnline : MonoBehaviour
 
     void Start()
     {
-        // The RPC is sent AllBuffered, so players who join later also receive it. Since it is sent
-        // again every 3 seconds, the buffer keeps growing.
+        // The RPC is sent AllBuffered, so players who join later also receive it. Update sends it
+        // again every 3 seconds unbuffered, so the buffer does not grow.
         GetComponent<PhotonView>().RPC("updateName", PhotonTargets.AllBuffered, PhotonNetwork.playerName);
         Debug.Log(PhotonNetwork.countOfPlayersOnMaster);
     }
@@ -43,7 +43,7 @@ public class SpisokOnline : MonoBehaviour
             pingT.text = ("Ping: ") + PhotonNetwork.GetPing();
             maxplayer.text = ("Players: ") + PhotonNetwork.playerList.Length.ToString() + ("/") + PhotonNetwork.room.maxPlayers.ToString();
 
-            GetComponent<PhotonView>().RPC("updateName", PhotonTargets.AllBuffered, PhotonNetwork.playerName);
+            GetComponent<PhotonView>().RPC("updateName", PhotonTargets.All, PhotonNetwork.playerName);
             Debug.Log(PhotonNetwork.countOfPlayersOnMaster);
             Timer = 3;
         }

@@ -43,6 +43,9 @@ public class NetworkTests : StartTest
 		Assert.Equal("Ping: 0", Get<Text>("Room/SpisokOnline/pingT").text);
 		Assert.Equal("Players: 3/4", Get<Text>("Room/SpisokOnline/maxplayer").text);
 		Assert.Equal("1 Anna\n2 Boris\n3 IVAN\n", Get<Text>("Room/SpisokOnline/m_Text").text);
+		var buffered = PhotonNetwork.room.buffer.Count;
+		Do("wait 6.1");
+		Assert.Equal(buffered, PhotonNetwork.room.buffer.Count);
 		PhotonNetwork.room.players.Add(new PhotonPlayer(4, "Dana"));
 		Do("call Room/SpisokOnline ON", "wait 0.05");
 		Assert.Equal("Players: 4/4", Get<Text>("Room/SpisokOnline/maxplayer").text);
