@@ -54,6 +54,7 @@ public class InRoomChat : Photon.MonoBehaviour
         if (GetNak == true)
         {
             StartCoroutine(Off());
+            GetNak = false;
         }
     }
 
@@ -131,6 +132,10 @@ public class InRoomChat : Photon.MonoBehaviour
             }
         }
         this.messages.Add(senderName +": "+ newLine);
+        if (messages.Count > MaxMsn)
+        {
+            messages.RemoveAt(0);
+        }
         ChatText.text = string.Empty;
         foreach (string mess in messages)
         {
@@ -156,6 +161,10 @@ public class InRoomChat : Photon.MonoBehaviour
             }
         }
         this.messages.Add("<color=red>Игрок "+senderName+" "+newLine+"</color>");
+        if (messages.Count > MaxMsn)
+        {
+            messages.RemoveAt(0);
+        }
         ChatText.text = string.Empty;
         foreach (string mess in messages)
         {
