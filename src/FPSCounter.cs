@@ -6,29 +6,29 @@ using UnityEngine.UI;
 
 public class FPSCounter : MonoBehaviour
 {
-    int timer;
-    int justtimer;
+    int frames;
+    int fixedSteps;
     public Text txt;
 
-    IEnumerator Vasya()
+    IEnumerator ShowFps()
     { 
         yield return new WaitForSeconds (1);
-        txt.text = "FPS: " + timer;
-        timer = 0;
+        txt.text = "FPS: " + frames;
+        frames = 0;
     }
 
     void Update () 
     {
-        timer = timer + 1;
+        frames = frames + 1;
     }
 
     void FixedUpdate () 
     {
-        justtimer = justtimer + 1;
-        if (justtimer == 50) 
+        fixedSteps = fixedSteps + 1;
+        if (fixedSteps == 50) 
         {
-            StartCoroutine ("Vasya");
-            justtimer = 0;
+            StartCoroutine ("ShowFps");
+            fixedSteps = 0;
         }
     }
 }
