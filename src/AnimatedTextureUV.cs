@@ -22,16 +22,16 @@ public class AnimatedTextureUV : MonoBehaviour
 		index = index % totalCells;
 		float sizeX = 1.0f / colCount;
 		float sizeY = 1.0f / rowCount;
-		Vector2 t2 = new Vector2(sizeX, sizeY);
+		Vector2 size = new Vector2(sizeX, sizeY);
 
         var u = index % colCount;
 		var v = index / colCount;
 
-		float offsetX = (u + colNumber) * t2.x;
-		float offsetY = (1.0f - t2.y) - (v + rowNumber) * t2.y;
+		float offsetX = (u + colNumber) * size.x;
+		float offsetY = (1.0f - size.y) - (v + rowNumber) * size.y;
 		Vector2 offset = new Vector2(offsetX, offsetY);
 
         GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
-        GetComponent<Renderer>().material.SetTextureScale("_MainTex", t2);
+        GetComponent<Renderer>().material.SetTextureScale("_MainTex", size);
 	}
 }

@@ -11,9 +11,9 @@ public class SpawnUIPrefab : MonoBehaviour {
 
     public void SpanwUI()
     {
-        GameObject UItoInsatntiate = Instantiate<GameObject>(UI.gameObject);
+        GameObject UItoInstantiate = Instantiate<GameObject>(UI.gameObject);
         // worldPositionStays false makes the copy take its layout from the prefab relative to the
         // parent, not its world position.
-        UItoInsatntiate.transform.SetParent(pivotUI, false);
+        UItoInstantiate.transform.SetParent(pivotUI, false);
     }
 }

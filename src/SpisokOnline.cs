@@ -53,14 +53,14 @@ public class SpisokOnline : MonoBehaviour
     public void updateName(string name)
     {
 
-        StringBuilder m_StringBuilder = new StringBuilder();
+        StringBuilder stringBuilder = new StringBuilder();
       
         foreach (PhotonPlayer player in PhotonNetwork.playerList)
         {
-            m_StringBuilder.Append(player.ID + " " + player.name + "\n");
+            stringBuilder.Append(player.ID + " " + player.name + "\n");
             
         }
-        m_Text.text = m_StringBuilder.ToString();
+        m_Text.text = stringBuilder.ToString();
 
     }
 

@@ -41,11 +41,11 @@ public class sozdanie_comnati : MonoBehaviour {
 	void Update () {
 		if(klik != null && !listenerAdded)
 		{
-			klik.onClick.AddListener(SomethingToDo);
+			klik.onClick.AddListener(JoinRoom);
 			listenerAdded = true;
 		}
 	}
-	public void SomethingToDo()
+	public void JoinRoom()
 	{
 		GameObject.Find ("MAIN").GetComponent<pogoda>().pogodaR = int.Parse(regimString);
 		
