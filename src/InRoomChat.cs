@@ -105,7 +105,7 @@ public class InRoomChat : Photon.MonoBehaviour
     {
         if (inputLine.ToString() != string.Empty) 
         {
-            this.photonView.RPC("Chat", PhotonTargets.All, inputLine);
+            this.photonView.RPC(ChatRPC, PhotonTargets.All, inputLine);
             inputLine = string.Empty;
         }
     }

@@ -18,13 +18,13 @@ public class VoiceDown : MonoBehaviour {
     {
         this.GetComponent<PhotonView>().RPC("voiceName", PhotonTargets.All, PhotonNetwork.playerName);
     }
-    // Raceуск
+    // Нажатие кнопки
     public void onPointerDownRaceButton()
     {
         isRacePressed = true;
         SendVoice();
     }
-    // Raceотпускание
+    // Отпускание кнопки
     public void onPointerUpRaceButton()
     {
         isRacePressed = false;
@@ -42,7 +42,7 @@ public class VoiceDown : MonoBehaviour {
     {
         for (int i = 0; i < 1; i++)
         {
-            GameObject button = Instantiate(sampleButton) as GameObject;
+            GameObject button = Instantiate(sampleButton);
             button.GetComponentInChildren<Text>().text = name;
             button.transform.SetParent(contentPanel, false);
         }
