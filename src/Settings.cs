@@ -238,16 +238,10 @@ public class Settings : MonoBehaviour
 		{ 
 			QualitySettings.shadows = ShadowQuality.All;
 		}
-		if (teni == 0)
-		{
-			QualitySettings.shadows = ShadowQuality.All;
-            teni = 0;
-		}
 
 		if (teni == 1)
 		{
 			QualitySettings.shadows = ShadowQuality.Disable;
-            teni = 1;
         }
 		if (traff == 0)
 		{
@@ -256,7 +250,6 @@ public class Settings : MonoBehaviour
 		if (traff == 1)
 		{
 			traffic.gameObject.active = false;
-            traff = 1;
         }
         // The voice button is only ever hidden here; when the code is 0 it keeps its state from
         // the scene.
