@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : StartTest
+public class OfflineTests : StartTest
 {
 	[Fact]
 	public void ShopBuysWhenTheSavedBalanceCoversThePrice()
